@@ -3,9 +3,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
-
-using System.Xml.Xsl;
 
 
 namespace BingMap.Web
